@@ -12,6 +12,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using de.dalmeren.vET2014A_LIGHT_MULTI;
+using DateTimeOffset = System.DateTimeOffset;
 namespace dordaFen
 {
 	public class ImagesProvider

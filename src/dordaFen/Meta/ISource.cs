@@ -1,0 +1,10 @@
+namespace dordaFen.Meta
+{
+	/// <summary>
+	/// The data source of a listing, named in the copyright line.
+	/// </summary>
+	public interface ISource
+	{
+		string value { get; }
+	}
+}
