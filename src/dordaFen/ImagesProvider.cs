@@ -345,12 +345,13 @@ namespace dordaFen
 			}
 
 			var res = MetaApi.SearchMulti(json_params);
-			// The empty-result, no-hits and invalid-experience checks run in this order; each
-			// throws and so leaves the old _images unchanged.
+			// The invalid-experience check runs first, since a refused experience comes without
+			// results; then the empty-result and no-hits checks. Each throws and so leaves the old
+			// _images unchanged.
+			if (res != null && res.status == "INVALID_EXPERIENCE") throw new Exception(res.message);
 			if (res == null || res.results == null || res.results.Count == 0) throw new Exception("Es wurden keine Daten geladen.");
 
 			if (!ContainsSomeData(res)) throw new Exception("Es wurden keine Treffer gefunden.");
-			if (res.status == "INVALID_EXPERIENCE") throw new Exception(res.message);
 
 			var lst = ImagesProvider.Meta2ImageInfos(res);
 			lst.Shuffle();
