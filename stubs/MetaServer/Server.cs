@@ -1,6 +1,7 @@
-// Stand-in for the search service, its image service and the link shortener, which can't be had
-// here: an HTTP server that answers from data.json and images/. It is reached as the program's HTTP
-// proxy, so it answers requests addressed to any host and the hosts in the code stay as they are.
+// Stand-in for the search service, its image service, the link shortener and the QR code service,
+// which can't be had here: an HTTP server that answers from data.json and images/. It is reached as
+// the program's HTTP proxy, so it answers requests addressed to any host and the hosts in the code
+// stay as they are.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -16,6 +17,7 @@ using de.dalmeren.vET2014A_LIGHT_MULTI;
 using dordaFen.Meta;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using QRCoder;
 
 namespace MetaServer
 {
@@ -95,6 +97,9 @@ namespace MetaServer
                         break;
                     case "/api/url/":
                         Send(response, "application/json", JsonConvert.SerializeObject(Shorten(request.Url.Host, query["longUrl"])));
+                        break;
+                    case "/qr.ashx":
+                        SendQrCode(response, query["data"], int.Parse(query["size"]));
                         break;
                     default:
                         SendImage(response, request.Url.AbsolutePath, query);
@@ -236,6 +241,18 @@ namespace MetaServer
             {
                 scaled.Save(buffer, ImageFormat.Jpeg);
                 Send(response, "image/jpeg", buffer.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The QR code of data as PNG, about size pixels wide.
+        /// </summary>
+        private static void SendQrCode(HttpListenerResponse response, string data, int size)
+        {
+            using (var code = new QRCodeGenerator().CreateQrCode(data, QRCodeGenerator.ECCLevel.M))
+            {
+                var pixelsPerModule = Math.Max(1, size / code.ModuleMatrix.Count);
+                Send(response, "image/png", new PngByteQRCode(code).GetGraphic(pixelsPerModule));
             }
         }
 
