@@ -66,7 +66,7 @@ namespace dordaFen
             translate.OffsetX = 0;
             translate.OffsetY = 0;
 
-            moves[new Random().Next(moves.Length)]();
+            moves.RandomItem()();
         }
     }
 }
