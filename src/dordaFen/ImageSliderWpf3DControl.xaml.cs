@@ -64,7 +64,7 @@ namespace dordaFen
             this.ImagesProvider.MetaApi.Shorten(nextImage.pagesUrl, (shortUrl) => {
                 // The short link is escaped because it is passed as the value of the data query
                 // parameter.
-                var url = $"http://cdn.qrservice.example/qr.ashx?e={AppConfig.Experience}&size=100&data={Uri.EscapeDataString(shortUrl)}";
+                var url = $"http://cdn.qrservice.example/qr.ashx?e={Uri.EscapeDataString(AppConfig.Experience)}&size=100&data={Uri.EscapeDataString(shortUrl)}";
                 this.qrImage.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(url));
                 this.qrContainer.Visibility = Visibility.Visible;
             });

@@ -75,7 +75,7 @@ namespace dordaFen
             // Qr Code
             ImagesProvider.MetaApi.Shorten(nextImage.pagesUrl, shortUrl =>
             {
-                var qrCodeUrl = $"http://cdn.qrservice.example/qr.ashx?e={AppConfig.Experience}&size=100&data={Uri.EscapeDataString(shortUrl)}";
+                var qrCodeUrl = $"http://cdn.qrservice.example/qr.ashx?e={Uri.EscapeDataString(AppConfig.Experience)}&size=100&data={Uri.EscapeDataString(shortUrl)}";
                 qrImage.Source = new BitmapImage(new Uri(qrCodeUrl));
                 qrContainer.Visibility = Visibility.Visible;
             });

@@ -192,7 +192,8 @@ namespace dordaFen
 								if (!fileinfo.Exists || fileinfo.Length == 0)
 								{
 									Log("debug", "loading " + url);
-									byte[] imageData = new WebClient().DownloadData(url);
+									byte[] imageData;
+									using (var client = new WebClient()) imageData = client.DownloadData(url);
 									// Writing to a .tmp file and then moving it means an
 									// interrupted download never leaves a partial file under the
 									// cache name; a zero-length file is still treated as missing
@@ -211,7 +212,8 @@ namespace dordaFen
 							}
 							else
 							{
-								byte[] imageData = new WebClient().DownloadData(url);
+								byte[] imageData;
+								using (var client = new WebClient()) imageData = client.DownloadData(url);
 								lock (image.imageDataByResolution)
 								{
 									image.imageDataByResolution[screen.Bounds.Size] = new MemoryImageRef(imageData);
@@ -428,7 +430,7 @@ namespace dordaFen
 							{
 								title = item.title + (string.IsNullOrEmpty(item.city) ? "" : ", " + item.city),
 								time = subtitle,
-								pagesUrl = string.Format("http://pages.example/de/{0}/wlan/detail/{1}/{2}/s", AppConfig.Experience, item.type, item.global_id),
+								pagesUrl = string.Format("http://pages.example/de/{0}/wlan/detail/{1}/{2}/s", Uri.EscapeDataString(AppConfig.Experience), item.type, item.global_id),
 								url = media.url,
 								imageDataByResolution = new Dictionary<System.Drawing.Size, ImageRef>(),
 								copyright = copyright,

@@ -83,6 +83,7 @@ namespace dordaFen.Tests
             var provider = Start("screensaver", "lobby");
             var image = WaitFor(() => provider.GetImage(ScreenSize));
             Assert.Equal("Rundweg am See, Wasserburg", image.title);
+            // The tour's first difficulty rating has no value and is skipped for the one of 60.
             Assert.Equal("Wandern · 12,5 km · 3:05 h · mittel", image.time);
             Assert.Equal("Bild © M. Berger, Organisation: Tourist-Information Wasserburg, Datenquelle: Wanderportal", image.copyright);
         }

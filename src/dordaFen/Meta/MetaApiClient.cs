@@ -34,24 +34,27 @@ namespace dordaFen.Meta
 			// This writes into the caller's object, replacing any "template" it already had.
 			request["template"] = "ET2014A_LM.pb";
 
-			var wc = new WebClient();
-			var utf8Data = System.Text.Encoding.UTF8.GetBytes(request.ToString());
-			// UploadData sends the JSON as UTF-8, and the reply is read as protobuf, not JSON.
-			// Network and HTTP errors throw to the caller.
-			var buffer = wc.UploadData(url, utf8Data);
-			using (var stream = new MemoryStream(buffer)) {
-				return ProtoBuf.Serializer.Deserialize<MultiResult>(stream);
+			using (var wc = new WebClient()) {
+				var utf8Data = System.Text.Encoding.UTF8.GetBytes(request.ToString());
+				// UploadData sends the JSON as UTF-8, and the reply is read as protobuf, not JSON.
+				// Network and HTTP errors throw to the caller.
+				var buffer = wc.UploadData(url, utf8Data);
+				using (var stream = new MemoryStream(buffer)) {
+					return ProtoBuf.Serializer.Deserialize<MultiResult>(stream);
+				}
 			}
 		}
 
 		public List<PredefinedQuery> GetPredefinedSlideshowQueries (string experience, string terminalName) {
 			var url = _baseUrl + "rest.ashx/config/predefined/";
 			// A null terminalName is sent as an empty terminal parameter.
-			url += $"?experience={experience}&format=json&slideshow=true&terminal={terminalName??""}";
-			var client = new WebClient();
-			client.Encoding = System.Text.Encoding.UTF8;
+			url += $"?experience={Uri.EscapeDataString(experience)}&format=json&slideshow=true&terminal={Uri.EscapeDataString(terminalName??"")}";
+			string res;
+			using (var client = new WebClient()) {
+				client.Encoding = System.Text.Encoding.UTF8;
 
-			var res = client.DownloadString(url);
+				res = client.DownloadString(url);
+			}
 			// An empty body is turned into an exception, not an empty list.
 			if (string.IsNullOrEmpty(res)) {
 				throw new Exception("server does not implement rest.ashx/config/predefined/ yet?");
@@ -84,6 +87,7 @@ namespace dordaFen.Meta
 			var client = new WebClient();
 			client.Encoding = System.Text.Encoding.UTF8;
 			client.DownloadStringCompleted += (object sender, DownloadStringCompletedEventArgs e) => {
+				client.Dispose();
 				if (e.Error != null) return;
 				var json = (JsonObject)Parser.Parse(e.Result); 
 				var shortUrl =(string) json["id"];

@@ -199,7 +199,7 @@ namespace de.dalmeren.vET2014A_LIGHT_MULTI {
       get {
         if (ratings == null) return null;
         foreach (var rating in ratings) {
-          if (rating.type == "difficulty") {
+          if (rating.type == "difficulty" && rating.value.HasValue) {
             // The value is truncated to int before matching. 60.0 gives "mittel", but 59.9 becomes
             // 59 and matches nothing, so the loop goes on to later ratings.
             switch ((int) rating.value.Value) {
