@@ -25,7 +25,8 @@ namespace dordaFen.Meta
 
 		public MetaApiClient (string baseUrl = PRODUCTION_URL) {
 			_baseUrl = baseUrl;
-			var foo = new DateTimeOffsetSurrogate();
+			// Creating one runs its static constructor, which registers it with protobuf-net.
+			new DateTimeOffsetSurrogate();
 		}
 
 		public MultiResult SearchMulti(JsonObject request) {
