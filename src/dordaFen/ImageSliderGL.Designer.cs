@@ -98,7 +98,7 @@ namespace dordaFen
             UVs.Add(new UV(1.0f, 0.0f)); // 3
 
             var w = 1f;
-            var h = 1.6f / 1;
+            var h = 1.6f;
             Vertices.Add(new Vertex(-w, +h, 0f)); // 0
             Vertices.Add(new Vertex(-w, -h, 0f)); // 1
             Vertices.Add(new Vertex(+w, -h, 0f)); // 2
