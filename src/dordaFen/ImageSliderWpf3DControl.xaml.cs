@@ -159,8 +159,8 @@ namespace dordaFen
                 // The pan starts offset by 10% of the photo's width and eases back to 0. For
                 // example, a 2000-pixel-wide photo starts 200 units to the side.
                 translate.X = image.Source.Width * 0.1;
-                var animationRotate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
-                translate.BeginAnimation(TranslateTransform.XProperty, animationRotate);
+                var animationTranslate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
+                translate.BeginAnimation(TranslateTransform.XProperty, animationTranslate);
             };
 
             Action from1_3PanRight = () =>
@@ -168,8 +168,8 @@ namespace dordaFen
                 scale.ScaleX = 1.3;
                 scale.ScaleY = 1.3;
                 translate.X = image.Source.Width * -0.1;
-                var animationRotate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
-                translate.BeginAnimation(TranslateTransform.XProperty, animationRotate);
+                var animationTranslate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
+                translate.BeginAnimation(TranslateTransform.XProperty, animationTranslate);
             };
 
             Action from1_3PanUp = () =>
@@ -177,8 +177,8 @@ namespace dordaFen
                 scale.ScaleX = 1.3;
                 scale.ScaleY = 1.3;
                 translate.Y = image.Source.Height * 0.1;
-                var animationRotate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
-                translate.BeginAnimation(TranslateTransform.YProperty, animationRotate);
+                var animationTranslate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
+                translate.BeginAnimation(TranslateTransform.YProperty, animationTranslate);
             };
 
             Action from1_3PanDown = () =>
@@ -186,8 +186,8 @@ namespace dordaFen
                 scale.ScaleX = 1.3;
                 scale.ScaleY = 1.3;
                 translate.Y = image.Source.Height * -0.1;
-                var animationRotate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
-                translate.BeginAnimation(TranslateTransform.YProperty, animationRotate);
+                var animationTranslate = new DoubleAnimation(0, effectDuration) { EasingFunction = easing };
+                translate.BeginAnimation(TranslateTransform.YProperty, animationTranslate);
             };
 
             var functions = new Action[]
