@@ -46,14 +46,14 @@ namespace dordaFen
         {
             // Stored as an int and cast back, so a stored number outside the enum still casts
             // without error.
-            get { return (ScreensaverForm.RenderModeType)RegKey.GetValue("rendermode", 1); }
+            get { return (ScreensaverForm.RenderModeType)RegKey.GetValue("rendermode", (int)ScreensaverForm.RenderModeType.Wpf); }
 
             set { RegKey.SetValue("rendermode", (int)value); }
         }
 
         public static AnimationMode AnimationMode
         {
-            get { return (AnimationMode)RegKey.GetValue("animationmode", 1); }
+            get { return (AnimationMode)RegKey.GetValue("animationmode", (int)AnimationMode.Full); }
 
             set { RegKey.SetValue("animationmode", (int)value); }
         }
