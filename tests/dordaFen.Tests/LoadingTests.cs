@@ -15,8 +15,8 @@ using Xunit;
 namespace dordaFen.Tests
 {
     /// <summary>
-    /// The loading jobs through ImagesProvider and MetaApiClient, against the stand-in in
-    /// stubs/MetaServer and its data.json.
+    /// Loading listings and images through ImagesProvider and MetaApiClient, against the stand-in
+    /// in stubs/MetaServer and its data.json.
     /// </summary>
     public class LoadingTests : IClassFixture<MetaServerFixture>, IDisposable
     {
